@@ -123,11 +123,11 @@ namespace HostFleetAnalyzer.Terminal {
             string logFileName = "log.txt";
             string commonDataFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             string productName = GetProductName(typeof(Program));
-            string appDataPath = string.Format("{0}\\{1}", commonDataFolderPath, productName);
+            string appDataPath = Path.Combine(commonDataFolderPath, productName);
             if (!Directory.Exists(appDataPath)) {
                 Directory.CreateDirectory(appDataPath);
             }
-            return string.Format("{0}\\{1}", appDataPath, logFileName);
+            return Path.Combine(appDataPath, logFileName);
         }
 
         static void LogException(Exception e) {
