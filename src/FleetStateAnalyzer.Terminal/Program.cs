@@ -121,9 +121,9 @@ namespace HostFleetAnalyzer.Terminal {
 
         static string GetLogFilePath() {
             string logFileName = "log.txt";
-            string commonDataFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            string localDataFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             string productName = GetProductName(typeof(Program));
-            string appDataPath = Path.Combine(commonDataFolderPath, productName);
+            string appDataPath = Path.Combine(localDataFolderPath, productName);
             if (!Directory.Exists(appDataPath)) {
                 Directory.CreateDirectory(appDataPath);
             }

@@ -119,11 +119,11 @@ namespace HostFleetAnalyzer.Reporting
                 writer.WriteLine("FULL: M1={0}; M2={1}; M3={2};", fullHosts.Count(x => x.InstanceType.ToLower() == m1.ToLower()),
                     fullHosts.Count(x => x.InstanceType.ToLower() == m2.ToLower()), fullHosts.Count(x => x.InstanceType.ToLower() == m3.ToLower()));
 
-                int m1FilledSlots, m2FilledSlots, m3FilledSlots;
+                int m1EmptySlots, m2EmptySlots, m3EmptySlots;
 
-                writer.WriteLine("MOST FILLED: M1={0},{1}; M2={2},{3}; M3={4},{5};", GetNumberOfMostFilledHosts(hosts, m1, out m1FilledSlots),
-                    m1FilledSlots, GetNumberOfMostFilledHosts(hosts, m2, out m2FilledSlots), m2FilledSlots, GetNumberOfMostFilledHosts(hosts, m3, out m3FilledSlots),
-                    m3FilledSlots);
+                writer.WriteLine("MOST FILLED: M1={0},{1}; M2={2},{3}; M3={4},{5};", GetNumberOfMostFilledHosts(hosts, m1, out m1EmptySlots),
+                    m1EmptySlots, GetNumberOfMostFilledHosts(hosts, m2, out m2EmptySlots), m2EmptySlots, GetNumberOfMostFilledHosts(hosts, m3, out m3EmptySlots),
+                    m3EmptySlots);
             }
         }
     }
